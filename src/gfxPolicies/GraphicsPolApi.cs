@@ -61,7 +61,7 @@ namespace Obrotro.GroupPolicy.GpfxObjects
 
         [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "LossyCompressionLevel", Default = EnumLossy.LOSSY_COMPRESSION_MEDIUM, SecureDefault = EnumLossy.LOSSY_COMPRESSION_MEDIUM)]
         public EnumLossy LossyCompressionLevel { get { return FindSetting<EnumLossy>(); } }
-        [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "LossyCompressionThreshold", Default = 2147483647, SecureDefault = 2147483647)]
+        [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "LossyCompressionThreshold", Default = int.MaxValue, SecureDefault = int.MaxValue)]
         public int LossyCompressionThreshold { get { return FindSetting<int>(); } }
         [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "MovingImageCompressionConfiguration", Default = true, SecureDefault = true)]
         public bool MovingImageCompressionConfiguration { get { return FindSetting<int>() == 0 ? false : true; } }
@@ -69,7 +69,7 @@ namespace Obrotro.GroupPolicy.GpfxObjects
         public int TargetedMinimumFramesPerSecond { get { return FindSetting<int>(); } }
         [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "MinimumAdaptiveDisplayJpegQuality", Default = EnumAdaptiveDisplayJpegQuality.NORMAL, SecureDefault = EnumAdaptiveDisplayJpegQuality.NORMAL)]
         public EnumAdaptiveDisplayJpegQuality MinimumAdaptiveDisplayJpegQuality { get { return FindSetting<EnumAdaptiveDisplayJpegQuality>(); } }
-        [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "ProgressiveCompressionThreshold", Default = 2147483647, SecureDefault = 2147483647)]
+        [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "ProgressiveCompressionThreshold", Default = int.MaxValue, SecureDefault = int.MaxValue)]
         public int ProgressiveCompressionThreshold { get { return FindSetting<int>(); } }
         [PolicySettingAttribute(Phase = Phase.Absolute, Path = "GraphicsPolicies", Value = "ProgressiveCompressionLevel", Default = EnumProgressiveCompressionLevel.NONE, SecureDefault = EnumProgressiveCompressionLevel.NONE)]
         public EnumProgressiveCompressionLevel ProgressiveCompressionLevel { get { return FindSetting<EnumProgressiveCompressionLevel>(); } }
